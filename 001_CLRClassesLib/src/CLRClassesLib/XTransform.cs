@@ -1,0 +1,26 @@
+using System;
+using System.Runtime.InteropServices;
+using System.Security;
+using System.Security.Cryptography;
+
+namespace CLRClassesLib
+{
+    public class XTransform
+    {
+        private unsafe CTransform* FTransform;
+
+        /// <summary>
+        /// Each row takes 24 bytes, three doubles: i=1, j=2 writes at offset 40, inside
+        /// CTransform's 96 bytes.
+        /// </summary>
+        [return: MarshalAs(UnmanagedType.U1)]
+        public unsafe bool initialize( Int32 i, Int32 j, Double value)
+        {
+            *(Double*)((IntPtr)(void*)FTransform + i * 24 + j * 8) = value;
+            bool flag = true;
+            return flag;
+        }
+
+        
+    }
+}

@@ -1,0 +1,93 @@
+using System;
+
+/// <summary>
+/// All Command Types as referenced by the API's GetProperty 'Type'
+/// </summary>
+public enum CommandTypes
+{
+    /// <summary>
+    /// Starting Alignment Command Object
+    /// </summary>
+    START_ALIGN = 1,
+    /// <summary>
+    /// Recall Based Alignment Object
+    /// </summary>
+    RECALL_ALIGN = 10,
+    /// <summary>
+    /// Feature Control Frame Command
+    /// </summary>
+    FEATURE_CONTROL_FRAME = 184,
+    /// <summary>
+    /// Tracefield Object (aka Measure Features command or MF)
+    /// </summary>
+    TRACEFIELD = 191,
+    /// <summary>
+    /// Dimension Location Objects
+    /// </summary>
+    DIMENSION_START_LOCATION = 1000,
+    /// <summary>
+    /// The values are fixed by the automation interface, so gaps such as 1001 must not be filled or
+    /// renumbered.
+    /// </summary>
+    DIMENSION_X_LOCATION = 1002,
+    DIMENSION_Y_LOCATION = 1003,
+    DIMENSION_Z_LOCATION = 1004,
+    DIMENSION_D_LOCATION = 1005,
+    DIMENSION_R_LOCATION = 1006,
+    DIMENSION_A_LOCATION = 1007,
+    DIMENSION_T_LOCATION = 1008,
+    DIMENSION_PR_LOCATION = 1009,
+    DIMENSION_PA_LOCATION = 1010,
+    DIMENSION_V_LOCATION = 1011,
+    DIMENSION_L_LOCATION = 1012,
+    DIMENSION_PD_LOCATION = 1013,
+    DIMENSION_RT_LOCATION = 1014,
+    DIMENSION_S_LOCATION = 1015,
+    DIMENSION_RS_LOCATION = 1016,
+    DIMENSION_H_LOCATION = 1017,
+    /// <summary>
+    /// Dimension Command Objects (Geometric Forms)
+    /// </summary>
+    DIMENSION_STRAIGHTNESS = 1100,
+    DIMENSION_CIRCULARITY = 1101,
+    DIMENSION_FLATNESS = 1102,
+    DIMENSION_PERPENDICULARITY = 1103,
+    DIMENSION_PARALLELISM = 1104,
+    DIMENSION_PROFILE_SURFACE = 1105,
+    DIMENSION_3D_DISTANCE = 1106,
+    DIMENSION_2D_DISTANCE = 1107,
+    DIMENSION_3D_ANGLE = 1108,
+    DIMENSION_2D_ANGLE = 1109,
+    DIMENSION_TOTAL_RUNOUT = 1110,
+    DIMENSION_CONCENTRICITY = 1111,
+    DIMENSION_ANGULARITY = 1112,
+    DIMENSION_KEYIN = 1113,
+    DIMENSION_COAXIALITY = 1114,
+    DIMENSION_SYMMETRY = 1115,
+    DIMENSION_CYLINDRICITY = 1116,
+    DIMENSION_CIRCULAR_RUNOUT = 1117,
+    DIMENSION_PROFILE_LINE = 1118,
+    /// <summary>
+    /// True Position Command Objects
+    /// </summary>
+    DIMENSION_TRUE_START_POSITION = 1200,
+    DIMENSION_TRUE_X_LOCATION = 1202,
+    DIMENSION_TRUE_Y_LOCATION = 1203,
+    DIMENSION_TRUE_Z_LOCATION = 1204,
+    DIMENSION_TRUE_DD_LOCATION = 1205,
+    DIMENSION_TRUE_DF_LOCATION = 1206,
+    DIMENSION_TRUE_PR_LOCATION = 1207,
+    DIMENSION_TRUE_PA_LOCATION = 1208,
+    DIMENSION_TRUE_DIAM_LOCATION = 1209,
+    DIMENSION_TRUE_LD_LOCATION = 1210,
+    DIMENSION_TRUE_WD_LOCATION = 1211,
+    DIMENSION_TRUE_LF_LOCATION = 1212,
+    DIMENSION_TRUE_WF_LOCATION = 1213,
+    DIMENSION_TRUE_D1_LOCATION = 1214,
+    DIMENSION_TRUE_D2_LOCATION = 1215,
+    DIMENSION_TRUE_D3_LOCATION = 1216,
+    DIMENSION_TRUE_FLATNESS_LOCATION = 1217,
+    DIMENSION_TRUE_ROUNDNESS_LOCATION = 1218,
+    DIMENSION_TRUE_STRAIGHTNESS_LOCATION = 1219,
+
+};
