@@ -10,6 +10,16 @@ namespace CLRClassesLib
         private unsafe CTransform* FTransform;
 
         /// <summary>
+        /// Allocates the 96-byte CTransform in unmanaged memory and sets it to the identity
+        /// transform.
+        /// </summary>
+        public unsafe XTransform()
+        {
+            FTransform = (CTransform*)Marshal.AllocHGlobal(sizeof(CTransform));
+            CTransform.gk(FTransform);
+        }
+
+        /// <summary>
         /// Each row takes 24 bytes, three doubles: i=1, j=2 writes at offset 40, inside
         /// CTransform's 96 bytes.
         /// </summary>
