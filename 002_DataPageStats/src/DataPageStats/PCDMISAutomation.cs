@@ -44,10 +44,9 @@ namespace DataPageStats
 
             try
             {
-                Type t = Type.GetTypeFromProgID("PCDLRN.Application");
                 // Creating the instance attaches to the application's COM server; success here
                 // says nothing yet about whether a part program is open.
-                m_App = Activator.CreateInstance(t);
+                m_App = Microsoft.VisualBasic.Interaction.CreateObject("PCDLRN.Application");
             }
             catch (Exception ex)  //If there is no PC-DMIS API for some reason, or can't be loaded
             {
@@ -260,7 +259,7 @@ namespace DataPageStats
             string exePath = System.Reflection.Assembly.GetExecutingAssembly().Location;
             // The converter must sit in the same folder as this executable; a missing converter
             // only skips conversion.
-            string cadToXamlAppPath = exePath.Substring(0, exePath.LastIndexOf('\\')) + "\\CadToXamlApp.exe";
+            string cadToXamlAppPath = Path.GetDirectoryName(exePath) + "\\CadToXamlApp.exe";
             //First check if the CadToXaml app already exists
             if (!File.Exists(cadToXamlAppPath))
             {

@@ -4,6 +4,9 @@ using System;
 namespace DataPageStats
 {
     /// <summary>
+    /// This is the most basic command object of the API.
+    /// This object writes nothing, but is the base input into
+    /// the XML database file.
     /// Base for the per-command writers. m_nCommandIndex and m_nCommandCount place this run of the
     /// command within a repeated execution. This base WriteData writes nothing, so commands of
     /// unhandled types are skipped.
@@ -24,8 +27,16 @@ namespace DataPageStats
         protected int m_nCommandIndex = 1;
         protected int m_nCommandCount = 1;
 
+        /// <summary>
+        /// Initializer used by most commands simple so that they set
+        /// their relevant required data fields
+        /// </summary>
+        /// <param name="p_PCDMIS">Parent object</param>
+        /// <param name="i_nCommandIndex">Index of this command in the chain of DMISmax programming</param>
+        /// <param name="i_nCommandCount">Total Command count in the looped command.</param>
         public StatCommand(PCDMISAutomation p_PCDMIS, int i_nCommandIndex, int i_nCommandCount)
         {
+            // Kept so derived commands can reach the COM helpers and know their looped position.
             PCDMIS = p_PCDMIS;
             this.m_nCommandIndex = i_nCommandIndex;
             this.m_nCommandCount = i_nCommandCount;
@@ -53,6 +64,12 @@ namespace DataPageStats
         }
 
         // Factory class to give us back the proper type of command stat. 
+        /// <summary>
+        /// This is the most important part, and it is the factory.
+        /// Without this, command objects that require specific unique
+        /// information would similarly be created with incorrect/inaccurate
+        /// information.
+        /// </summary>
         public static StatCommand CreateStatCommand(PCDMISAutomation PCDMIS, object Command, int CommandType, int i_nCommandIndex, int i_nCommandCount)
         {
             // An integer that matches no listed case falls through to the default branch.
@@ -173,8 +190,15 @@ namespace DataPageStats
         }
 
         // By default, we don't do anything.
+        /// <summary>
+        /// Virtual function to be overwritten if the child class
+        /// requires any writing in any type.
+        /// </summary>
+        /// <param name="Command"></param>
+        /// <param name="DBFile"></param>
         public virtual void WriteData(object Command, XMLDataBaseFile DBFile)
         {
+            //Nothing to write, so keep blank
         }
     }
 
