@@ -3,7 +3,9 @@
 set -eo pipefail
 cd "$(dirname "$0")"
 dotnet build Suite.slnx -v q -nologo
-export MONO_IOMAP=all
+export MONO_IOMAP=all TEMP=${TEMP:-/tmp}
+# Registers the spreadsheet stand-in where the report writer looks for an installed Excel.
+csharp -e 'Microsoft.Win32.Registry.LocalMachine.CreateSubKey(@"SOFTWARE\Microsoft\Office\12.0\Excel\InstallRoot").SetValue("Path", "'"$PWD"'/stubs/Microsoft.Office.Interop.Excel/");'
 runner=~/.nuget/packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe
 set +e
 mono "$runner" tests/bin/Debug/Tests.dll -noshadow -parallel none | tee /tmp/xunit.out

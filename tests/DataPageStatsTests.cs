@@ -50,7 +50,7 @@ public class DataPageStatsTests
         XElement truePosition = Exported.Value.Elements("DimensionCmd").Single(d => Attr(d, "DimensionID") == "TP1");
         Assert.Equal("1206", Attr(truePosition, "Type"));
         Assert.Equal("CIR1", Attr(truePosition, "FeatureID"));
-        Assert.Empty(Exported.Value.Elements("DimensionCmd").Where(d => Attr(d, "Type") == "1000" || Attr(d, "Type") == "1200"));
+        Assert.DoesNotContain(Exported.Value.Elements("DimensionCmd"), d => Attr(d, "Type") == "1000" || Attr(d, "Type") == "1200");
     }
 
     [Fact]

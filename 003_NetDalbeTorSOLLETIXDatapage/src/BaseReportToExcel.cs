@@ -53,11 +53,11 @@ namespace Net.DalbeTor.SOLLETIX.Datapage
                 AddHeader(param, tempList);
 
                 // Any format other than csv or excel writes nothing.
-                if (param.ExcelType == ExcelOutputTypes.csv)
+                if (param.ExcelType == ExcelOutputTypes.CSV)
                 {
                     SaveToCSV(param.FileName , tempList);
                 }
-                else if (param.ExcelType == ExcelOutputTypes.excel)
+                else if (param.ExcelType == ExcelOutputTypes.General)
                 {
                     SaveToExcel(param.FileName , tempList);
                 }

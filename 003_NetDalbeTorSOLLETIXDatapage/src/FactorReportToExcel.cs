@@ -9,19 +9,19 @@ namespace Net.DalbeTor.SOLLETIX.Datapage
         {
             switch (type)
             {
-                case TextReportTypes.VarReportToExcel:
+                case TextReportTypes.VariableTxtReport:
                     {
                         return new VarReportToExcel(); 
                     }
-                case TextReportTypes.DataReportToExcel:
+                case TextReportTypes.DataTxtReport:
                     {
                         return new DataReportToExcel();
                     }
-                case TextReportTypes.ISIRReportToExcel:
+                case TextReportTypes.ISIRTxtReport:
                     {
                         return new ISIRReportToExcel();
                     }
-                case TextReportTypes.SpreadSheetReportToExcel:
+                case TextReportTypes.SpreadsheetTxtReport:
                     {
                         return new SpreadSheetReportToExcel();
                     }
