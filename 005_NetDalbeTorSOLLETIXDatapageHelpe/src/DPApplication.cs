@@ -13,6 +13,7 @@ using System.Windows.Interop;
 using System.Collections;
 using System.Collections.Generic;
 using System.Windows.Threading;
+using System.Windows.Resources;
 
 namespace Net.DalbeTor.SOLLETIX.Datapage.HelperLib
 {

@@ -66,4 +66,12 @@ namespace Net.DalbeTor.SOLLETIX.Datapage.HelperLib
         {
         }
     }
+
+    /// <summary>
+    /// This attribute can be used to exclude a type from obfuscation.
+    /// </summary>
+    [AttributeUsage(AttributeTargets.Class | AttributeTargets.Struct | AttributeTargets.Enum)]
+    public sealed class DoNotObfuscateAttribute : Attribute
+    {
+    }
 }
