@@ -242,6 +242,7 @@ namespace PCDMISXMLSTATSTODATABASE
             {
                 GlobalSettings.Current.DatabaseOption.DatabaseType = dbOption.DatabaseType;
                 GlobalSettings.Current.DatabaseOption.ConnectionPara = dbOption.ConnectionPara;
+                GlobalSettings.Current.Save();
             }
         }
 
