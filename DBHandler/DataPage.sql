@@ -148,7 +148,6 @@ GO
 
 CREATE TABLE [dbo].[Table_Lock] (
     [Lock_ID] int NOT NULL PRIMARY KEY,
-    [Owner] nvarchar(100) NULL,
-    [Lock_Time] datetime NULL
+    [Owner] nvarchar(100) NULL
 )
 GO

@@ -3,6 +3,8 @@ using System.Data.Common;
 using System.IO;
 using System.Linq;
 using DBHandler;
+using Microsoft.Win32;
+using Net.DalbeTor.SOLLETIX.Datapage.HelperLib;
 using PCDMISXMLSTATSTODATABASE;
 using Xunit;
 
@@ -67,7 +69,86 @@ public class DatabaseTests
             Transaction_Trace_Data trace = db.Transaction_Trace_Datas.Single();
             Assert.Equal("OPERATOR", trace.Part_Trace_Name.Trace_Name);
             Assert.Equal("Smith", trace.Trace_Value.Trace_Value1);
-            Assert.Empty(db.Table_Locks);
+            Assert.Empty(db.ExecuteQuery<string>("SELECT [Owner] FROM [dbo].[Table_Lock]"));
         }
+    }
+
+    [Fact]
+    public void SecondImportOfTheSameFileAndFilesWithoutDateTimeAreRefused()
+    {
+        string connectionString = NewDatabase();
+        string file = Export.Sample();
+        new XMLFileProcessor().ProcessXMLFile(file);
+        Assert.Contains("exist", Assert.Throws<Exception>(() => new XMLFileProcessor().ProcessXMLFile(file)).Message);
+
+        string undated = Path.Combine(Path.GetTempPath(), "undated.xml");
+        System.IO.File.WriteAllText(undated, "<ExecutionTransaction><PartData PartName=\"OTHER\" /></ExecutionTransaction>");
+        Assert.Contains("no DateTime", Assert.Throws<Exception>(() => new XMLFileProcessor().ProcessXMLFile(undated)).Message);
+
+        using (DataPageDataContext db = new DataPageDataContext(connectionString))
+        {
+            Assert.Equal(3, db.Transactions.Count());
+            Assert.Equal("BRACKET", db.Parts.Single().Part_Name);
+        }
+    }
+
+    [Fact]
+    public void LockOfAnotherOwnerIsRefused()
+    {
+        string connectionString = NewDatabase();
+        using (DataPageDataContext first = new DataPageDataContext(connectionString))
+        using (DataPageDataContext second = new DataPageDataContext(connectionString))
+        {
+            first.LockAllTables("first");
+            Assert.Contains("first", Assert.Throws<Exception>(() => second.LockAllTables("second")).Message);
+            first.LockAllTables("first");
+            first.UnlockAllTables();
+            second.LockAllTables("second");
+            Assert.Equal("second", second.ExecuteQuery<string>("SELECT [Owner] FROM [dbo].[Table_Lock]").Single());
+        }
+    }
+
+    [Fact]
+    public void SqlExpressChecksReadSqlServersKeysAndTheTcpSwitchTurnsItOn()
+    {
+        SqlExpress.Unregister();
+        Assert.False(DPDatabaseOption.SQLExpressIsInstalled());
+        SqlExpress.Register(false);
+        Assert.True(DPDatabaseOption.SQLExpressIsInstalled());
+        Assert.False(DPDatabaseOption.SQLExpressIsSupportingTCPProtocol());
+        Assert.True(DPDatabaseOption.TryToEnableSQLExpressTCPSupport());
+        Assert.True(DPDatabaseOption.SQLExpressIsSupportingTCPProtocol());
+        Assert.Equal(1, Registry.LocalMachine.OpenSubKey(SqlExpress.TcpKey).GetValue("Enabled"));
+    }
+}
+
+/// <summary>
+/// SQL Server's registry keys for a local SQL Express instance, as its setup writes them.
+/// </summary>
+static class SqlExpress
+{
+    public const string ServerKey = @"SOFTWARE\Microsoft\Microsoft SQL Server";
+    public const string TcpKey = ServerKey + @"\MSSQL10.SQLEXPRESS\MSSQLServer\SuperSocketNetLib\Tcp";
+
+    public static void Register(bool tcpEnabled)
+    {
+        Registry.LocalMachine.CreateSubKey(ServerKey + @"\Instance Names\SQL").SetValue("SQLEXPRESS", "MSSQL10.SQLEXPRESS");
+        Registry.LocalMachine.CreateSubKey(TcpKey).SetValue("Enabled", tcpEnabled ? 1 : 0, RegistryValueKind.DWord);
+    }
+
+    public static void Unregister()
+    {
+        Registry.LocalMachine.DeleteSubKeyTree(ServerKey, false);
+    }
+}
+
+/// <summary>
+/// Forgets the errors recorded so far, as showing them would.
+/// </summary>
+static class RecordedErrors
+{
+    public static void Clear()
+    {
+        ((System.Collections.IList)typeof(ExceptionHandler).GetField("_errors", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null)).Clear();
     }
 }

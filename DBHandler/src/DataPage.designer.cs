@@ -124,13 +124,6 @@ namespace DBHandler
 			{
 				return this.GetTable<Transaction_Trace_Data>();
 			}
-		}
-		public System.Data.Linq.Table<Table_Lock> Table_Locks
-		{
-			get
-			{
-				return this.GetTable<Table_Lock>();
-			}
 		}	}
 	[global::System.Data.Linq.Mapping.TableAttribute(Name="dbo.File")]
 	public partial class File
@@ -1924,53 +1917,6 @@ namespace DBHandler
 			{
 				this._Trace_Value.Entity = value;
 				this._Trace_Value_SID = value != null ? value.SID : default(System.Nullable<int>);
-			}
-		}
-	}
-
-	[global::System.Data.Linq.Mapping.TableAttribute(Name="dbo.Table_Lock")]
-	public partial class Table_Lock
-	{
-		private int _Lock_ID;
-		private string _Owner;
-		private System.Nullable<System.DateTime> _Lock_Time;
-
-		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_Lock_ID", DbType="Int NOT NULL", IsPrimaryKey=true)]
-		public int Lock_ID
-		{
-			get
-			{
-				return this._Lock_ID;
-			}
-			set
-			{
-				this._Lock_ID = value;
-			}
-		}
-
-		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_Owner", DbType="NVarChar(100)", CanBeNull=true)]
-		public string Owner
-		{
-			get
-			{
-				return this._Owner;
-			}
-			set
-			{
-				this._Owner = value;
-			}
-		}
-
-		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_Lock_Time", DbType="DateTime")]
-		public System.Nullable<System.DateTime> Lock_Time
-		{
-			get
-			{
-				return this._Lock_Time;
-			}
-			set
-			{
-				this._Lock_Time = value;
 			}
 		}
 	}

@@ -44,23 +44,21 @@ namespace DBHandler
 		/// </summary>
 		public void LockAllTables(string owner)
 		{
-			Table_Lock held = this.Table_Locks.FirstOrDefault();
-			if (held != null && held.Owner != owner)
+			string holder = this.ExecuteQuery<string>("SELECT [Owner] FROM [dbo].[Table_Lock]").FirstOrDefault();
+			if (holder != null && holder != owner)
 			{
-				throw new Exception(string.Format("The database is locked by {0} since {1}.", held.Owner, held.Lock_Time));
+				throw new Exception(string.Format("The database is locked by {0}.", holder));
 			}
-			if (held == null)
+			if (holder == null)
 			{
-				this.Table_Locks.InsertOnSubmit(new Table_Lock { Lock_ID = 1, Owner = owner, Lock_Time = DateTime.Now });
-				this.SubmitChanges();
+				this.ExecuteCommand("INSERT INTO [dbo].[Table_Lock] ([Lock_ID], [Owner]) VALUES (1, {0})", owner);
 			}
 			_lockOwner = owner;
 		}
 
 		public void UnlockAllTables()
 		{
-			this.Table_Locks.DeleteAllOnSubmit(this.Table_Locks.Where(l => l.Owner == _lockOwner));
-			this.SubmitChanges();
+			this.ExecuteCommand("DELETE FROM [dbo].[Table_Lock] WHERE [Owner] = {0}", _lockOwner);
 			_lockOwner = null;
 		}
 
