@@ -100,7 +100,7 @@ namespace DBHandler
 				dialog.CancelButton = cancel;
 				dialog.Controls.AddRange(new Control[] {
 					new Label { Text = "Database type:", Left = 12, Top = 15, Width = 115 }, databaseType,
-					new Label { Text = "Database / connection:", Left = 12, Top = 45, Width = 115 }, connectionPara, ok, cancel });
+					new Label { Text = "Connection:", Left = 12, Top = 45, Width = 115 }, connectionPara, ok, cancel });
 				if (dialog.ShowDialog() != DialogResult.OK)
 				{
 					return false;
