@@ -3,7 +3,6 @@
 // workbooks as XML Spreadsheet 2003 files, which spreadsheet programs open; an empty file opens
 // as a workbook with one empty sheet.
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
@@ -162,7 +161,7 @@ namespace Microsoft.Office.Interop.Excel
         }
     }
 
-    public class Sheets : IEnumerable
+    public class Sheets
     {
         internal readonly List<Worksheet> Items = new List<Worksheet>();
 
@@ -178,13 +177,6 @@ namespace Microsoft.Office.Interop.Excel
         public object this[object Index]
         {
             get { return get_Item(Index); }
-        }
-
-        public int Count { get { return Items.Count; } }
-
-        public IEnumerator GetEnumerator()
-        {
-            return Items.GetEnumerator();
         }
     }
 
@@ -241,16 +233,6 @@ namespace Microsoft.Office.Interop.Excel
 
         public object this[object RowIndex, object ColumnIndex]
         {
-            get
-            {
-                SortedDictionary<int, string> row;
-                string value = null;
-                if (Rows.TryGetValue(Convert.ToInt32(RowIndex), out row))
-                {
-                    row.TryGetValue(Convert.ToInt32(ColumnIndex), out value);
-                }
-                return value;
-            }
             set
             {
                 int rowIndex = Convert.ToInt32(RowIndex);

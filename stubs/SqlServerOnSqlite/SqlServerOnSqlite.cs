@@ -18,16 +18,6 @@ namespace SqlServerOnSqlite
         {
             return new SqlServerOnSqliteConnection();
         }
-
-        public override DbCommand CreateCommand()
-        {
-            return new SqlServerOnSqliteCommand(new SqliteCommand());
-        }
-
-        public override DbParameter CreateParameter()
-        {
-            return new SqliteParameter();
-        }
     }
 
     public sealed class SqlServerOnSqliteConnection : DbConnection
