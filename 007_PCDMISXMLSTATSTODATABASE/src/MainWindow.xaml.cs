@@ -210,6 +210,8 @@ namespace PCDMISXMLSTATSTODATABASE
             if (FolderBrowserDlg.ShowDialog() == System.Windows.Forms.DialogResult.OK)
             {
                 txtPathToMonitor.Text = FolderBrowserDlg.SelectedPath;
+                // The box's binding writes to the settings on losing focus only, so the chosen folder is pushed now.
+                txtPathToMonitor.GetBindingExpression(System.Windows.Controls.TextBox.TextProperty).UpdateSource();
             }
         }
 
@@ -225,6 +227,7 @@ namespace PCDMISXMLSTATSTODATABASE
             if (FolderBrowserDlg.ShowDialog() == System.Windows.Forms.DialogResult.OK)
             {
                 txtPathofDisposition.Text = FolderBrowserDlg.SelectedPath;
+                txtPathofDisposition.GetBindingExpression(System.Windows.Controls.TextBox.TextProperty).UpdateSource();
             }
         }
 
