@@ -1,4 +1,4 @@
-// Mapping of the DataPage database (DataPage.sql) for LINQ to SQL, in the form its designer writes.
+// LINQ to SQL attribute mapping of the DataPage database (DataPage.sql): the context's tables and their entity classes.
 #pragma warning disable 1591
 namespace DBHandler
 {
@@ -6,13 +6,15 @@ namespace DBHandler
 	using System.Data.Linq.Mapping;
 
 	public partial class DataPageDataContext
-	{		public System.Data.Linq.Table<File> Files
+	{
+		public System.Data.Linq.Table<File> Files
 		{
 			get
 			{
 				return this.GetTable<File>();
 			}
 		}
+
 		public System.Data.Linq.Table<Part> Parts
 		{
 			get
@@ -20,6 +22,7 @@ namespace DBHandler
 				return this.GetTable<Part>();
 			}
 		}
+
 		public System.Data.Linq.Table<Transaction> Transactions
 		{
 			get
@@ -27,6 +30,7 @@ namespace DBHandler
 				return this.GetTable<Transaction>();
 			}
 		}
+
 		public System.Data.Linq.Table<Transform> Transforms
 		{
 			get
@@ -34,6 +38,7 @@ namespace DBHandler
 				return this.GetTable<Transform>();
 			}
 		}
+
 		public System.Data.Linq.Table<Part_Alignment> Part_Alignments
 		{
 			get
@@ -41,6 +46,7 @@ namespace DBHandler
 				return this.GetTable<Part_Alignment>();
 			}
 		}
+
 		public System.Data.Linq.Table<Point3D> Point3Ds
 		{
 			get
@@ -48,6 +54,7 @@ namespace DBHandler
 				return this.GetTable<Point3D>();
 			}
 		}
+
 		public System.Data.Linq.Table<Vector3D> Vector3Ds
 		{
 			get
@@ -55,6 +62,7 @@ namespace DBHandler
 				return this.GetTable<Vector3D>();
 			}
 		}
+
 		public System.Data.Linq.Table<Part_Feature> Part_Features
 		{
 			get
@@ -62,6 +70,7 @@ namespace DBHandler
 				return this.GetTable<Part_Feature>();
 			}
 		}
+
 		public System.Data.Linq.Table<Part_Feature_Ext> Part_Feature_Exts
 		{
 			get
@@ -69,6 +78,7 @@ namespace DBHandler
 				return this.GetTable<Part_Feature_Ext>();
 			}
 		}
+
 		public System.Data.Linq.Table<Part_Dim_Feat> Part_Dim_Feats
 		{
 			get
@@ -76,6 +86,7 @@ namespace DBHandler
 				return this.GetTable<Part_Dim_Feat>();
 			}
 		}
+
 		public System.Data.Linq.Table<Part_Dim_Feat_Ext> Part_Dim_Feat_Exts
 		{
 			get
@@ -83,6 +94,7 @@ namespace DBHandler
 				return this.GetTable<Part_Dim_Feat_Ext>();
 			}
 		}
+
 		public System.Data.Linq.Table<Variable> Variables
 		{
 			get
@@ -90,6 +102,7 @@ namespace DBHandler
 				return this.GetTable<Variable>();
 			}
 		}
+
 		public System.Data.Linq.Table<Variable_Nominal> Variable_Nominals
 		{
 			get
@@ -97,6 +110,7 @@ namespace DBHandler
 				return this.GetTable<Variable_Nominal>();
 			}
 		}
+
 		public System.Data.Linq.Table<Transaction_Data> Transaction_Datas
 		{
 			get
@@ -104,6 +118,7 @@ namespace DBHandler
 				return this.GetTable<Transaction_Data>();
 			}
 		}
+
 		public System.Data.Linq.Table<Part_Trace_Name> Part_Trace_Names
 		{
 			get
@@ -111,6 +126,7 @@ namespace DBHandler
 				return this.GetTable<Part_Trace_Name>();
 			}
 		}
+
 		public System.Data.Linq.Table<Trace_Value> Trace_Values
 		{
 			get
@@ -118,13 +134,16 @@ namespace DBHandler
 				return this.GetTable<Trace_Value>();
 			}
 		}
+
 		public System.Data.Linq.Table<Transaction_Trace_Data> Transaction_Trace_Datas
 		{
 			get
 			{
 				return this.GetTable<Transaction_Trace_Data>();
 			}
-		}	}
+		}
+	}
+
 	[global::System.Data.Linq.Mapping.TableAttribute(Name="dbo.File")]
 	public partial class File
 	{
