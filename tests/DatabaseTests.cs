@@ -113,27 +113,36 @@ public class DatabaseTests
     {
         SqlExpress.Unregister();
         Assert.False(DPDatabaseOption.SQLExpressIsInstalled());
-        SqlExpress.Register(false);
-        Assert.True(DPDatabaseOption.SQLExpressIsInstalled());
-        Assert.False(DPDatabaseOption.SQLExpressIsSupportingTCPProtocol());
-        Assert.True(DPDatabaseOption.TryToEnableSQLExpressTCPSupport());
-        Assert.True(DPDatabaseOption.SQLExpressIsSupportingTCPProtocol());
-        Assert.Equal(1, Registry.LocalMachine.OpenSubKey(SqlExpress.TcpKey).GetValue("Enabled"));
+        using (SqlExpress.Register(false))
+        {
+            Assert.True(DPDatabaseOption.SQLExpressIsInstalled());
+            Assert.False(DPDatabaseOption.SQLExpressIsSupportingTCPProtocol());
+            Assert.True(DPDatabaseOption.TryToEnableSQLExpressTCPSupport());
+            Assert.True(DPDatabaseOption.SQLExpressIsSupportingTCPProtocol());
+            Assert.Equal(1, Registry.LocalMachine.OpenSubKey(SqlExpress.TcpKey).GetValue("Enabled"));
+        }
     }
 }
 
 /// <summary>
-/// SQL Server's registry keys for a local SQL Express instance, as its setup writes them.
+/// SQL Server's registry keys for a local SQL Express instance, as its setup writes them;
+/// disposing of a registration removes them again.
 /// </summary>
-static class SqlExpress
+sealed class SqlExpress : System.IDisposable
 {
     public const string ServerKey = @"SOFTWARE\Microsoft\Microsoft SQL Server";
     public const string TcpKey = ServerKey + @"\MSSQL10.SQLEXPRESS\MSSQLServer\SuperSocketNetLib\Tcp";
 
-    public static void Register(bool tcpEnabled)
+    public static SqlExpress Register(bool tcpEnabled)
     {
         Registry.LocalMachine.CreateSubKey(ServerKey + @"\Instance Names\SQL").SetValue("SQLEXPRESS", "MSSQL10.SQLEXPRESS");
         Registry.LocalMachine.CreateSubKey(TcpKey).SetValue("Enabled", tcpEnabled ? 1 : 0, RegistryValueKind.DWord);
+        return new SqlExpress();
+    }
+
+    public void Dispose()
+    {
+        Unregister();
     }
 
     public static void Unregister()

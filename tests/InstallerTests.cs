@@ -12,11 +12,13 @@ public class InstallerTests
     [Fact]
     public void CommitTurnsOnTcpOfTheInstalledSqlExpress()
     {
-        SqlExpress.Register(false);
-        RecordedErrors.Clear();
-        Commit("1");
-        Assert.True(DPDatabaseOption.SQLExpressIsSupportingTCPProtocol());
-        Assert.False(ExceptionHandler.HasError);
+        using (SqlExpress.Register(false))
+        {
+            RecordedErrors.Clear();
+            Commit("1");
+            Assert.True(DPDatabaseOption.SQLExpressIsSupportingTCPProtocol());
+            Assert.False(ExceptionHandler.HasError);
+        }
     }
 
     [Fact]
