@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Xml.Linq;
+using Microsoft.Win32;
 using Net.DalbeTor.SOLLETIX.Datapage;
 using Xunit;
 
@@ -65,13 +66,30 @@ public class ReportTests
         ReportToExcelParam param = Params(TextReportTypes.DataTxtReport, ExcelOutputTypes.General, 2);
         List<string> rows = Save(param);
         Assert.Equal(" ,D2026-12-01_08.00,D2026-12-01_12.00,D2026-12-02_08.00", rows[5]);
-        Assert.Equal("CIR1_X,0.01,-0.01,0.00", rows[6]);
+        Assert.Equal("CIR1_X,10.01,9.99,10.00", rows[6]);
 
         param.TextReportOpt.IsOutputDev = true;
         param.ExcelType = ExcelOutputTypes.CSV;
         rows = Save(param);
         // The empty row 4 of the body writes no line in CSV.
-        Assert.Equal("CIR1_X,10.01,9.99,10.00", rows[5]);
+        Assert.Equal("CIR1_X,0.01,-0.01,0.00", rows[5]);
+    }
+
+    [Fact]
+    public void WithoutExcelInTheRegistryTheCheckAnswersNotInstalled()
+    {
+        const string installRoot = @"SOFTWARE\Microsoft\Office\12.0\Excel\InstallRoot";
+        object path = Registry.LocalMachine.OpenSubKey(installRoot).GetValue("Path");
+        Registry.LocalMachine.DeleteSubKeyTree(installRoot);
+        try
+        {
+            string version;
+            Assert.False(ExcelChecker.IsInstall(out version));
+        }
+        finally
+        {
+            Registry.LocalMachine.CreateSubKey(installRoot).SetValue("Path", path);
+        }
     }
 
     [Fact]

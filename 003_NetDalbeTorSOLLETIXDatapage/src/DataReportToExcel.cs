@@ -38,10 +38,10 @@ namespace Net.DalbeTor.SOLLETIX.Datapage
                     for (int j = 0; j < param.VariableList[i].TransDataList.Count; j++)
                     {
                         double val = 0;
-                        // When IsOutputDev is set, the raw value is written; otherwise the
+                        // Unless IsOutputDev is set, the raw value is written; otherwise the
                         // deviation from nominal is written. For example, a value of 10.02 with a
                         // nominal of 10 gives "0.020" at 3 decimals.
-                        if (param.TextReportOpt.IsOutputDev)
+                        if (!param.TextReportOpt.IsOutputDev)
                         {
                             val = param.VariableList[i].TransDataList[j].DataValue;
                         }

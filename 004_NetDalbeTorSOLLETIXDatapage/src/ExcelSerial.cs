@@ -120,18 +120,19 @@ namespace Net.DalbeTor.SOLLETIX.Datapage
                 RSsheet = (Worksheet)RSbook.Sheets.get_Item((object)1);
                 RSsheet.Name = sheetPrefixName + " _ " + "1";
 
-                // Each pass copies sheet j before itself and renames the copy now at index j, so
+                // Each pass copies sheet j after itself and renames the copy now at index j + 1, so
                 // the numbering grows with the index.
                 for (int j = 1; j < copyTimes; j++)
                 {
                     ((Worksheet)RSbook.Worksheets.get_Item(j)).Copy(missing, RSbook.Worksheets[j]);
-                    ((Worksheet)RSbook.Worksheets.get_Item(j)).Name = sheetPrefixName + " _ " + (j + 1).ToString();
+                    ((Worksheet)RSbook.Worksheets.get_Item(j + 1)).Name = sheetPrefixName + " _ " + (j + 1).ToString();
                 }
                 retCode = copyTimes;
             }
             catch (Exception)
             {
                 MessageBox.Show("Please setup office 2003 first!");
+                CloseExcel();
                 retCode = int.MaxValue;
             }
             return retCode;
@@ -174,13 +175,11 @@ namespace Net.DalbeTor.SOLLETIX.Datapage
                 ExcelRS.Workbooks.Close();
                 ExcelRS.Application.Quit();
                 ExcelRS.Quit();
+                ExcelRS.DisplayAlerts = false;
+                ExcelRS.Visible = true;
                 System.Runtime.InteropServices.Marshal.ReleaseComObject(RSsheet);
                 System.Runtime.InteropServices.Marshal.ReleaseComObject(RSbook);
                 System.Runtime.InteropServices.Marshal.ReleaseComObject(ExcelRS);//关闭excel进程
-                // These run after the COM objects are released, so they can throw and make the
-                // method return false.
-                ExcelRS.DisplayAlerts = false;
-                ExcelRS.Visible = true;
 
 
                 RSsheet = null;
@@ -198,7 +197,7 @@ namespace Net.DalbeTor.SOLLETIX.Datapage
             {
                 // Only Excel processes started between beforeTime and afterTime are killed, so
                 // other running Excel instances are spared.
-                myProcesses = System.Diagnostics.Process.GetProcessesByName(" Excel "); //得到所有打开的进程 
+                myProcesses = System.Diagnostics.Process.GetProcessesByName("EXCEL"); //得到所有打开的进程 
                 foreach (System.Diagnostics.Process myProcess in myProcesses)
                 {
                     dtStart = myProcess.StartTime;
@@ -250,6 +249,7 @@ namespace Net.DalbeTor.SOLLETIX.Datapage
                 Thread.Sleep(20000);
                 SetData(ref m, ref sourceList, ref k);
             }
+            RSbook.Save();
             returnCode = CloseExcel();
             return returnCode;
         }
@@ -350,15 +350,16 @@ namespace Net.DalbeTor.SOLLETIX.Datapage
                     version = "Excel2007";
                     valueName = "Path";
                 }
-                // If no key was found, regMicrosoft is null and this throws, which is rethrown
-                // below as "Error to read registry!".
-                resultValue = regMicrosoft.GetValue(valueName);
-                rvKind = regMicrosoft.GetValueKind(valueName);
-                // Path stays empty unless the value is a plain string, so IsInstall then returns
-                // false.
-                if (rvKind == RegistryValueKind.String)
+                // Path stays empty when no key was found or the value is not a plain string, so
+                // IsInstall then returns false.
+                if (regMicrosoft != null)
                 {
-                    path = resultValue.ToString();
+                    resultValue = regMicrosoft.GetValue(valueName);
+                    rvKind = regMicrosoft.GetValueKind(valueName);
+                    if (rvKind == RegistryValueKind.String)
+                    {
+                        path = resultValue.ToString();
+                    }
                 }
             }
             catch (System.Security.SecurityException ex)

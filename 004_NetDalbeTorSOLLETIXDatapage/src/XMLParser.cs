@@ -22,9 +22,7 @@ namespace Net.DalbeTor.SOLLETIX.Datapage
 
             foreach (var feature in features)
             {
-                // Walks the children of all Features elements on each pass of the outer loop, so
-                // more than one Features element yields repeated variables.
-                foreach (var item in features.Elements())
+                foreach (var item in feature.Elements())
                 {
                     Variable variable = new Variable();
                     // Attribute parsing stops at the first missing or unparsable value; fields

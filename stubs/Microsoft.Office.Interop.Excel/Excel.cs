@@ -69,13 +69,13 @@ namespace Microsoft.Office.Interop.Excel
         }
 
         /// <summary>
-        /// Closes every workbook still open, saving each.
+        /// Closes every workbook still open, without saving.
         /// </summary>
         public void Close()
         {
             foreach (Workbook book in _open.ToList())
             {
-                book.Close(null, null, null);
+                book.Close(false, null, null);
             }
         }
 
@@ -135,11 +135,12 @@ namespace Microsoft.Office.Interop.Excel
         }
 
         /// <summary>
-        /// Saves to Filename, or to the workbook's own file, unless SaveChanges is false.
+        /// Saves to Filename, or to the workbook's own file, only when SaveChanges is true; the
+        /// spreadsheet program asks otherwise, and its prompt is not answered here.
         /// </summary>
         public void Close(object SaveChanges, object Filename, object RouteWorkbook)
         {
-            if (!(SaveChanges is bool) || (bool)SaveChanges)
+            if (SaveChanges is bool && (bool)SaveChanges)
             {
                 if (Filename is string)
                 {
@@ -150,7 +151,7 @@ namespace Microsoft.Office.Interop.Excel
             _owner.Closed(this);
         }
 
-        private void Save()
+        public void Save()
         {
             XElement workbook = new XElement(ss + "Workbook", new XAttribute(XNamespace.Xmlns + "ss", ss),
                 _sheets.Items.Select(sheet => new XElement(ss + "Worksheet", new XAttribute(ss + "Name", sheet.Name),
