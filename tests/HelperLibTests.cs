@@ -73,6 +73,11 @@ namespace HelperLibTests
             Assert.Equal(DayOfWeek.Friday, loaded.Day);
             Assert.Equal("P2", loaded.Spare.Name);
             Assert.Null(loaded.Spare.Spare);
+
+            // Text in the tree is passed over when the namespaces are aliased.
+            XElement withText = new XElement("SavedReport", new XElement("Note", new XAttribute("Namespace", "A"), "text"));
+            DPSerializer.NamespaceCollection(withText);
+            Assert.Equal("Namespace0", (string)withText.Element("Note").Attribute("Namespace"));
         }
 
         [Fact]

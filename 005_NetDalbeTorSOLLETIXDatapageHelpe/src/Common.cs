@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Globalization;
 using Microsoft.Win32;
 using System.Windows;
 using System.Windows.Controls;
@@ -185,23 +186,23 @@ namespace Net.DalbeTor.SOLLETIX.Datapage.HelperLib
 
         /// <summary>
         /// Each point becomes "X Y Z", and points are joined by commas: (1,2,3) and (4,5,6) give "1
-        /// 2 3,4 5 6". Numbers use the current culture's format, and ConvertStringToPoint3DColl
-        /// parses them with the current culture.
+        /// 2 3,4 5 6". Numbers use the invariant culture's format, and ConvertStringToPoint3DColl
+        /// parses them with the invariant culture.
         /// </summary>
         public static string ConvertPoint3DCollToString(System.Windows.Media.Media3D.Point3DCollection pt3DColl)
         {
             string resultStr = "";
             for (int i = 0; i < pt3DColl.Count; ++i) 
             {
-                resultStr += (pt3DColl[i].X.ToString() + " ");
-                resultStr += (pt3DColl[i].Y.ToString() + " ");
+                resultStr += (pt3DColl[i].X.ToString(CultureInfo.InvariantCulture) + " ");
+                resultStr += (pt3DColl[i].Y.ToString(CultureInfo.InvariantCulture) + " ");
                 if (i == pt3DColl.Count - 1)
                 {
-                    resultStr += (pt3DColl[i].Z.ToString());
+                    resultStr += (pt3DColl[i].Z.ToString(CultureInfo.InvariantCulture));
                 }
                 else
                 {
-                    resultStr += (pt3DColl[i].Z.ToString() + ",");
+                    resultStr += (pt3DColl[i].Z.ToString(CultureInfo.InvariantCulture) + ",");
                 }               
             }
             return resultStr;
@@ -221,9 +222,9 @@ namespace Net.DalbeTor.SOLLETIX.Datapage.HelperLib
                 if (xyz.Count() == 3) 
                 {
                     System.Windows.Media.Media3D.Point3D pt = new System.Windows.Media.Media3D.Point3D();
-                    pt.X = double.Parse(xyz[0]);
-                    pt.Y = double.Parse(xyz[1]);
-                    pt.Z = double.Parse(xyz[2]);
+                    pt.X = double.Parse(xyz[0], CultureInfo.InvariantCulture);
+                    pt.Y = double.Parse(xyz[1], CultureInfo.InvariantCulture);
+                    pt.Z = double.Parse(xyz[2], CultureInfo.InvariantCulture);
                     resultColl.Add(pt);
                 }
                 
@@ -409,9 +410,10 @@ namespace Net.DalbeTor.SOLLETIX.Datapage.HelperLib
         /// <returns>輸入數字是否正確</returns>
         private bool isColorIntNum(string numStr)
         {
-            // Accepts one digit; two digits not starting with 0; 1 followed by any two digits; or
-            // 2 followed by two digits each 0–5. "255" and "205" pass; "256" and "05" fail.
-            string pattern = @"^([1]{1}[0-9]{1}[0-9]{1}|[2]{1}[0-5]{1}[0-5]{1}|[1-9]{1}[0-9]{1}|[0-9]{1})$";
+            // Accepts one digit; two digits not starting with 0; 1 followed by any two digits; 2
+            // followed by 0–4 and any digit; or 25 followed by 0–5. "255" and "249" pass; "256"
+            // and "05" fail.
+            string pattern = @"^([1]{1}[0-9]{1}[0-9]{1}|[2]{1}[0-4]{1}[0-9]{1}|[2]{1}[5]{1}[0-5]{1}|[1-9]{1}[0-9]{1}|[0-9]{1})$";
             System.Text.RegularExpressions.Regex pReg = new System.Text.RegularExpressions.Regex(pattern);
             if (pReg.IsMatch(numStr))
                 return true;
@@ -512,7 +514,7 @@ namespace Net.DalbeTor.SOLLETIX.Datapage.HelperLib
         {
             // An optional sign, then digits with at most one dot, where every part is optional.
             // "-3.5", "12." and ".5" pass, and so do "", "." and "-".
-            string pattern = @"^([+|-]?\d*\.?\d*)$";
+            string pattern = @"^([+-]?\d*\.?\d*)$";
             System.Text.RegularExpressions.Regex pReg = new System.Text.RegularExpressions.Regex(pattern);
             if (pReg.IsMatch(numStr))
                 return true;
@@ -554,10 +556,10 @@ namespace Net.DalbeTor.SOLLETIX.Datapage.HelperLib
         /// <returns>輸入數字是否正確</returns>
         private bool isNotNegNum(string numStr)
         {
-            // Accepted forms are "0"; a number starting 1–9 with a dot, such as "12." or "12.5";
-            // "0." followed by digits that include a nonzero one, such as "0.05"; or an optional
-            // 0, a dot and only zeros, such as ".0" or "0.00".
-            string pattern = @"^([1-9]\d*\.\d*|0\.\d*[1-9]\d*|0?\.0+|0)$";
+            // Accepted forms are "0"; a number starting 1–9 with or without a dot, such as "5",
+            // "12." or "12.5"; "0." followed by digits that include a nonzero one, such as "0.05";
+            // or an optional 0, a dot and only zeros, such as ".0" or "0.00".
+            string pattern = @"^([1-9]\d*\.?\d*|0\.\d*[1-9]\d*|0?\.0+|0)$";
             System.Text.RegularExpressions.Regex pReg = new System.Text.RegularExpressions.Regex(pattern);
             if (pReg.IsMatch(numStr))
                 return true;

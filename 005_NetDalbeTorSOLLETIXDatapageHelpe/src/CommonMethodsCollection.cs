@@ -305,7 +305,7 @@ namespace Net.DalbeTor.SOLLETIX.Datapage.HelperLib
                         break;
                     case "System.Runtime.InteropServices.ComCompatibleVersionAttribute":
                         System.Runtime.InteropServices.ComCompatibleVersionAttribute comAtt = (System.Runtime.InteropServices.ComCompatibleVersionAttribute)att;
-                        v = comAtt.MajorVersion + "." + comAtt.MinorVersion + "." + comAtt.RevisionNumber + "." + comAtt.BuildNumber;
+                        v = comAtt.MajorVersion + "." + comAtt.MinorVersion + "." + comAtt.BuildNumber + "." + comAtt.RevisionNumber;
                         break;
                     case "System.Runtime.InteropServices.ComVisibleAttribute":
                         v = ((System.Runtime.InteropServices.ComVisibleAttribute)att).Value.ToString();

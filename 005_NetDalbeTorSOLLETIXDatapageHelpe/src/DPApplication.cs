@@ -177,8 +177,8 @@ namespace Net.DalbeTor.SOLLETIX.Datapage.HelperLib
 
         /// <summary>
         /// Shows dlg modally and returns its DialogResult, or null when dlg is null. Topmost and,
-        /// in the browser, the main window's IsEnabled are restored afterwards. If ShowDialog
-        /// throws, neither is restored, so the main window can stay disabled.
+        /// in the browser, the main window's IsEnabled are restored afterwards, also when
+        /// ShowDialog throws.
         /// </summary>
         public static Nullable<bool> ShowDialog(Window dlg)
         {
@@ -218,16 +218,22 @@ namespace Net.DalbeTor.SOLLETIX.Datapage.HelperLib
             dlg.WindowStartupLocation = WindowStartupLocation.CenterOwner;
 
             //在非IE模式下调用ShowDialog会报异常：不支持需要model window的调用
-            Nullable<bool> retValue = dlg.ShowDialog();
-
-            if (enabled.HasValue)
+            Nullable<bool> retValue;
+            try
             {
-                // Application.Current is not null here, because enabled is only set inside that
-                // null check.
-                Application.Current.MainWindow.IsEnabled = enabled.Value;
+                retValue = dlg.ShowDialog();
             }
+            finally
+            {
+                if (enabled.HasValue)
+                {
+                    // Application.Current is not null here, because enabled is only set inside that
+                    // null check.
+                    Application.Current.MainWindow.IsEnabled = enabled.Value;
+                }
 
-            dlg.Topmost = isTopMost;
+                dlg.Topmost = isTopMost;
+            }
 
             return retValue;
         }

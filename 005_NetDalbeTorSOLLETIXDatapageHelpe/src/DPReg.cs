@@ -27,6 +27,7 @@ namespace Net.DalbeTor.SOLLETIX.Datapage.HelperLib
 			// want of a parent key.
 			RegistryKey regKey = Registry.CurrentUser.CreateSubKey(MainKeyInReg);
 			regKey.SetValue(key, valule);
+			regKey.Close();
 		}
 
 		/// <summary>
@@ -40,6 +41,7 @@ namespace Net.DalbeTor.SOLLETIX.Datapage.HelperLib
 			// subKey is appended after a backslash, so it names a key below MainKeyInReg.
 			RegistryKey regKey = Registry.CurrentUser.CreateSubKey(MainKeyInReg + "\\" + subKey);
 			regKey.SetValue(key, valule);
+			regKey.Close();
 		}
 
 		/// <summary>
@@ -53,6 +55,7 @@ namespace Net.DalbeTor.SOLLETIX.Datapage.HelperLib
 		{
 			RegistryKey regKey = Registry.CurrentUser.CreateSubKey(MainKeyInReg + "\\" + subKey);
 			regKey.SetValue(key, valule, kind);
+			regKey.Close();
 		}
 
 		/// <summary>
@@ -64,10 +67,12 @@ namespace Net.DalbeTor.SOLLETIX.Datapage.HelperLib
 		{
 			// Returns null both when the key is absent and when the value is absent, so callers
 			// cannot tell the two apart.
-			RegistryKey regKey = Registry.CurrentUser.OpenSubKey(MainKeyInReg);
-			if (regKey == null)
-				return null;
-			return regKey.GetValue(key);
+			using (RegistryKey regKey = Registry.CurrentUser.OpenSubKey(MainKeyInReg))
+			{
+				if (regKey == null)
+					return null;
+				return regKey.GetValue(key);
+			}
 		}
 
 		/// <summary>
@@ -78,10 +83,12 @@ namespace Net.DalbeTor.SOLLETIX.Datapage.HelperLib
 		/// <returns></returns>
 		public static object GetRegValue(string subKey, string key)
 		{
-			RegistryKey regKey = Registry.CurrentUser.OpenSubKey(MainKeyInReg + "\\" + subKey);
-			if (regKey == null)
-				return null;
-			return regKey.GetValue(key);
+			using (RegistryKey regKey = Registry.CurrentUser.OpenSubKey(MainKeyInReg + "\\" + subKey))
+			{
+				if (regKey == null)
+					return null;
+				return regKey.GetValue(key);
+			}
 		}
 
 		/// <summary>

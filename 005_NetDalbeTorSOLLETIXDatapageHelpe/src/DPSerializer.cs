@@ -207,12 +207,10 @@ namespace Net.DalbeTor.SOLLETIX.Datapage.HelperLib
             Dictionary<string, string> dictAssembly = new Dictionary<string, string>();
 
             //获取现有文档的namespace
-            var nodesList = NodeElement.DescendantNodes();
+            var nodesList = NodeElement.Descendants();
 
             int index = 0;
 
-            // Casting every descendant node to XElement throws InvalidCastException if the tree
-            // holds text, comments or other non-element nodes.
             foreach (XElement node in nodesList)
             {
                 if (node.Attribute("Namespace") != null)

@@ -152,7 +152,7 @@ namespace Net.DalbeTor.SOLLETIX.Datapage.HelperLib
             else
             {
                 string val = (string)o;
-                return double.Parse(val);
+                return new BrushConverter().ConvertFromString(val);
             }
 
         }

@@ -159,14 +159,14 @@ namespace Net.DalbeTor.SOLLETIX.Datapage.HelperLib
         private ToleranceColorZones()
         {
             _colorZones.Clear();
-            // The default is a boxed int. SetRegValue stores an int as a DWORD, which comes back
-            // as an int, so the unbox cast holds.
-            object obj = DPReg.GetParamValue(SubKey, KeyNameTolColor + "ZoneNum", 1);
-            // ZoneNum goes first so that labels exist before IsOnTolOpen rebuilds them.
-            this.ZoneNum = (int)obj;
             // Stored through bool.ToString as "True" or "False", which bool.Parse reads back.
             object isOnOpenObj = DPReg.GetParamValue(SubKey, KeyNameTolColor + "IsOnTolOpen", "false");
             this.IsOnTolOpen = bool.Parse(isOnOpenObj.ToString());
+            // The default is a boxed int. SetRegValue stores an int as a DWORD, which comes back
+            // as an int, so the unbox cast holds.
+            object obj = DPReg.GetParamValue(SubKey, KeyNameTolColor + "ZoneNum", 1);
+            // ZoneNum goes last so that the brushes are read under the labels of the saved mode.
+            this.ZoneNum = (int)obj;
         }
 
         /// <summary>
@@ -302,7 +302,8 @@ namespace Net.DalbeTor.SOLLETIX.Datapage.HelperLib
 
             // Example: lowerTol -1, upperTol 1 and 2 zones give deltaTol 1. A deviation of 0.5
             // gives currTol 1.5, so index 2, the upper band.
-            int index = (int)Math.Ceiling(currTol / deltaTol); // the index of tolorance zones
+            // A deviation on lowerTol gives 0 and takes the first band too.
+            int index = Math.Max(1, (int)Math.Ceiling(currTol / deltaTol)); // the index of tolorance zones
 
             if (index < _colorZones.Count - 1)
                 return _colorZones[index];
