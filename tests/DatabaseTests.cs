@@ -1,7 +1,9 @@
 using System;
 using System.Data.Common;
+using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using DBHandler;
 using Microsoft.Win32;
 using Net.DalbeTor.SOLLETIX.Datapage.HelperLib;
@@ -33,7 +35,17 @@ public class DatabaseTests
     public void ImportStoresTheExportedStatistics()
     {
         string connectionString = NewDatabase();
-        new XMLFileProcessor().ProcessXMLFile(Export.Sample());
+        // The file's numbers are read the same way whatever the culture of the machine.
+        CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+        Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+        try
+        {
+            new XMLFileProcessor().ProcessXMLFile(Export.Sample());
+        }
+        finally
+        {
+            Thread.CurrentThread.CurrentCulture = culture;
+        }
 
         using (DataPageDataContext db = new DataPageDataContext(connectionString))
         {
@@ -80,6 +92,8 @@ public class DatabaseTests
         string file = Export.Sample();
         new XMLFileProcessor().ProcessXMLFile(file);
         Assert.Contains("exist", Assert.Throws<Exception>(() => new XMLFileProcessor().ProcessXMLFile(file)).Message);
+        // The refused import still releases the lock.
+        Assert.Empty(new DataPageDataContext(connectionString).ExecuteQuery<string>("SELECT [Owner] FROM [dbo].[Table_Lock]"));
 
         string undated = Path.Combine(Path.GetTempPath(), "undated.xml");
         System.IO.File.WriteAllText(undated, "<ExecutionTransaction><PartData PartName=\"OTHER\" /></ExecutionTransaction>");

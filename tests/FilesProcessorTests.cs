@@ -57,7 +57,10 @@ public class FilesProcessorTests
         settings.PathToMonitor = NewFolder("monitor");
         settings.FileDisposition = FileDispositionTypes.Delete;
         string broken = Path.Combine(settings.PathToMonitor, "0-broken.xml");
-        System.IO.File.WriteAllText(broken, "<ExecutionTransaction><PartData PartName=\"BRACKET\" /></ExecutionTransaction>");
+        // Its second feature lacks a coordinate, after the first was taken.
+        System.IO.File.WriteAllText(broken, "<ExecutionTransaction DateTime=\"130000000000000000\"><PartData PartName=\"OTHER\" />" +
+            "<FeatureCmd ID=\"F1\" Type=\"1\"><TheoCentroid X=\"1\" Y=\"2\" Z=\"3\" /></FeatureCmd>" +
+            "<FeatureCmd ID=\"F2\" Type=\"1\"><TheoCentroid X=\"1\" Y=\"2\" /></FeatureCmd></ExecutionTransaction>");
         string good = Path.Combine(settings.PathToMonitor, "1-good.XML");
         System.IO.File.Copy(Export.Sample(), good);
         RecordedErrors.Clear();
@@ -69,7 +72,8 @@ public class FilesProcessorTests
         Assert.False(System.IO.File.Exists(good));
         using (DataPageDataContext db = new DataPageDataContext(connectionString))
         {
-            Assert.Equal(3, db.Transactions.Count());
+            Assert.Equal(3, db.Transactions.Count(t => t.Part.Part_Name == "BRACKET"));
+            Assert.Empty(db.Part_Features.Where(f => f.Part.Part_Name == "OTHER"));
         }
     }
 

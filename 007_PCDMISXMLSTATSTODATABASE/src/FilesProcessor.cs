@@ -27,9 +27,11 @@ namespace PCDMISXMLSTATSTODATABASE
                 settings.IsBusy = true;
                 try
                 {
-                    XMLFileProcessor processor = new XMLFileProcessor();
                     foreach (string file in Directory.GetFiles(settings.PathToMonitor).Where(f => Path.GetExtension(f).Equals(".xml", StringComparison.OrdinalIgnoreCase)))
                     {
+                        // A new processor for each file, so rows left pending by a failed file are
+                        // not submitted with the next one.
+                        XMLFileProcessor processor = new XMLFileProcessor();
                         try
                         {
                             settings.WriteLog("Processing " + file);

@@ -177,11 +177,12 @@ namespace PCDMISXMLSTATSTODATABASE
         private void OnCheckAtOnce_Click(object sender, EventArgs e)
         {
             System.Windows.Input.Mouse.OverrideCursor = System.Windows.Input.Cursors.Wait;
-            // Processing runs on a separate thread, so Start returns at once; the cursor reset,
-            // error check and success message below run before processing has finished.
+            // Processing runs on a separate thread; it is joined so that the cursor reset, error
+            // check and success message below run once processing has finished.
             Thread _checkThread = new Thread(new ThreadStart(FilesProcessor.ProcessXMLFilesInCurrentDirectory));
             _checkThread.Priority = System.Threading.ThreadPriority.Highest;
             _checkThread.Start();
+            _checkThread.Join();
 
             System.Windows.Input.Mouse.OverrideCursor = null;
             if (ExceptionHandler.HasError)

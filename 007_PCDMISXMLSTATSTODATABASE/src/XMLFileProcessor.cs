@@ -77,31 +77,38 @@ namespace PCDMISXMLSTATSTODATABASE
         {
             Initialize();
             m_XMLDoc = XDocument.Load(FileName);
-            // All tables stay locked for the whole import and are released at the end.
+            // All tables stay locked for the whole import and are released at the end, also when
+            // a step fails.
             this.DB.LockAllTables("PCDMIS xml stats to Database Tool");
-            // Each step's elapsed time is logged in milliseconds from Environment.TickCount.
-            int start = Environment.TickCount;
-            ProcessPartData();
-            int begin = Environment.TickCount;
-            GlobalSettings.Current.WriteLog(String.Format("ProcessPartData : {0}", begin - start));
-            start = begin;
-            ProcessAlignments();
-            begin = Environment.TickCount;
-            GlobalSettings.Current.WriteLog(String.Format("ProcessAlignments : {0}", begin - start));
-            start = begin;
-            ProcessFeatures();
-            begin = Environment.TickCount;
-            GlobalSettings.Current.WriteLog(String.Format("ProcessFeatures : {0}", begin - start));
-            start = begin;
-            ProcessDimensions();
-            begin = Environment.TickCount;
-            GlobalSettings.Current.WriteLog(String.Format("ProcessDimensions : {0}", begin - start));
-            start = begin;
-            ProcessTraceFields();
-            begin = Environment.TickCount;
-            GlobalSettings.Current.WriteLog(String.Format("ProcessTraceFields : {0}", begin - start));
-            start = begin;
-            DB.UnlockAllTables();
+            try
+            {
+                // Each step's elapsed time is logged in milliseconds from Environment.TickCount.
+                int start = Environment.TickCount;
+                ProcessPartData();
+                int begin = Environment.TickCount;
+                GlobalSettings.Current.WriteLog(String.Format("ProcessPartData : {0}", begin - start));
+                start = begin;
+                ProcessAlignments();
+                begin = Environment.TickCount;
+                GlobalSettings.Current.WriteLog(String.Format("ProcessAlignments : {0}", begin - start));
+                start = begin;
+                ProcessFeatures();
+                begin = Environment.TickCount;
+                GlobalSettings.Current.WriteLog(String.Format("ProcessFeatures : {0}", begin - start));
+                start = begin;
+                ProcessDimensions();
+                begin = Environment.TickCount;
+                GlobalSettings.Current.WriteLog(String.Format("ProcessDimensions : {0}", begin - start));
+                start = begin;
+                ProcessTraceFields();
+                begin = Environment.TickCount;
+                GlobalSettings.Current.WriteLog(String.Format("ProcessTraceFields : {0}", begin - start));
+                start = begin;
+            }
+            finally
+            {
+                DB.UnlockAllTables();
+            }
         }
 
         /// <summary>
@@ -209,9 +216,11 @@ namespace PCDMISXMLSTATSTODATABASE
                     // holds the CAD-to-part matrix and Transform1 holds the machine-to-part
                     // matrix.
                     Transform transf1 = Alignment.MachineToPartMatrix;                    
-                    this.DB.Transforms.InsertOnSubmit(transf1);
+                    if (transf1 != null)
+                        this.DB.Transforms.InsertOnSubmit(transf1);
                     Transform transf2 = Alignment.CadToPartMatrix;                    
-                    this.DB.Transforms.InsertOnSubmit(transf2);
+                    if (transf2 != null)
+                        this.DB.Transforms.InsertOnSubmit(transf2);
                     
                     align.Transform = transf2;
                     align.Transform1 = transf1; 
@@ -631,7 +640,8 @@ namespace PCDMISXMLSTATSTODATABASE
         }
 
         /// <summary>
-        /// Same rules as the int reader. Parsing uses the current culture's number format.
+        /// Same rules as the int reader. Parsing uses the invariant culture's number format, as the
+        /// stats file is written with it.
         /// </summary>
         private double? ReadAttributeValueAsDouble(XElement node, XName attrName)
         {
@@ -639,7 +649,7 @@ namespace PCDMISXMLSTATSTODATABASE
             if (attr != null)
             {
                 double doubleValue = 0;
-                if (double.TryParse(attr.Value, out doubleValue))
+                if (double.TryParse(attr.Value, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out doubleValue))
                 {
                     return doubleValue;
                 }

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 
 
 namespace DataPageStats
@@ -54,9 +55,9 @@ namespace DataPageStats
         {
             Object AxisData = PCDMIS.GetProperty(MachineToPartsMatrix, AxisName);
             DBFile.WriteStartElement(AxisName);
-            DBFile.WriteAttributeString("I", PCDMIS.GetProperty(AxisData, "I").ToString());
-            DBFile.WriteAttributeString("J", PCDMIS.GetProperty(AxisData, "J").ToString());
-            DBFile.WriteAttributeString("K", PCDMIS.GetProperty(AxisData, "K").ToString());
+            DBFile.WriteAttributeString("I", Convert.ToString(PCDMIS.GetProperty(AxisData, "I"), CultureInfo.InvariantCulture));
+            DBFile.WriteAttributeString("J", Convert.ToString(PCDMIS.GetProperty(AxisData, "J"), CultureInfo.InvariantCulture));
+            DBFile.WriteAttributeString("K", Convert.ToString(PCDMIS.GetProperty(AxisData, "K"), CultureInfo.InvariantCulture));
             DBFile.WriteEndElement();
         }
 
@@ -65,9 +66,9 @@ namespace DataPageStats
             // The offset is a point, so it carries X/Y/Z rather than I/J/K.
             Object AxisData = PCDMIS.GetProperty(MachineToPartsMatrix, "Offset");
             DBFile.WriteStartElement("Offset");
-            DBFile.WriteAttributeString("X", PCDMIS.GetProperty(AxisData, "X").ToString());
-            DBFile.WriteAttributeString("Y", PCDMIS.GetProperty(AxisData, "Y").ToString());
-            DBFile.WriteAttributeString("Z", PCDMIS.GetProperty(AxisData, "Z").ToString());
+            DBFile.WriteAttributeString("X", Convert.ToString(PCDMIS.GetProperty(AxisData, "X"), CultureInfo.InvariantCulture));
+            DBFile.WriteAttributeString("Y", Convert.ToString(PCDMIS.GetProperty(AxisData, "Y"), CultureInfo.InvariantCulture));
+            DBFile.WriteAttributeString("Z", Convert.ToString(PCDMIS.GetProperty(AxisData, "Z"), CultureInfo.InvariantCulture));
             DBFile.WriteEndElement();
         }
     }

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Linq;
 
 namespace DataPageStats
@@ -39,11 +40,11 @@ namespace DataPageStats
             WriteSecondFeatureID(DBFile, DimensionCmd);
 
             DBFile.WriteAttributeString("Axis", PCDMIS.GetProperty(DimensionCmd, "AxisLetter").ToString());
-            DBFile.WriteAttributeString("Nominal", PCDMIS.GetProperty(DimensionCmd, "Nominal").ToString());
-            DBFile.WriteAttributeString("Measured", PCDMIS.GetProperty(DimensionCmd, "Measured").ToString());
+            DBFile.WriteAttributeString("Nominal", Convert.ToString(PCDMIS.GetProperty(DimensionCmd, "Nominal"), CultureInfo.InvariantCulture));
+            DBFile.WriteAttributeString("Measured", Convert.ToString(PCDMIS.GetProperty(DimensionCmd, "Measured"), CultureInfo.InvariantCulture));
 
-            DBFile.WriteAttributeString("PlusTol", PCDMIS.GetProperty(DimensionCmd, "Plus").ToString());
-            DBFile.WriteAttributeString("MinusTol", PCDMIS.GetProperty(DimensionCmd, "Minus").ToString());
+            DBFile.WriteAttributeString("PlusTol", Convert.ToString(PCDMIS.GetProperty(DimensionCmd, "Plus"), CultureInfo.InvariantCulture));
+            DBFile.WriteAttributeString("MinusTol", Convert.ToString(PCDMIS.GetProperty(DimensionCmd, "Minus"), CultureInfo.InvariantCulture));
 
             DBFile.WriteEndElement();
         }
