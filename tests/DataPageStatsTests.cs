@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Xml.Linq;
 using DataPageStats;
 using Xunit;
@@ -81,16 +80,13 @@ public class DataPageStatsTests
         StringWriter console = new StringWriter();
         TextWriter original = Console.Out;
         Console.SetOut(console);
-        PCDMISStatisticsTransport transport = new PCDMISStatisticsTransport();
         try
         {
-            transport.TransferStatistics();
+            new PCDMISStatisticsTransport().TransferStatistics();
         }
         finally
         {
             Console.SetOut(original);
-            // The run leaves its file open; close it so later exports can reuse the name.
-            ((XMLDataBaseFile)typeof(PCDMISStatisticsTransport).GetField("DatabaseFile", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(transport)).Close();
         }
         Assert.Contains("Unable to connect to active Part program", console.ToString());
         Assert.DoesNotContain("Writing out Part Name", console.ToString());

@@ -210,14 +210,15 @@ namespace DataPageStats
             m_nCurrentCommandIndex++;  //Iterate if we have any left
             if (m_nCurrentCommandIndex <= m_nCommandCount)  //Looping commands is optional!
             {
-                // This replaces the current command with the looped instance, so later Next calls
-                // run from that instance.
-                m_CurrentCommand = CallMethod(m_CurrentCommand, "Item", m_nCurrentCommandIndex);  //Get the next instance
+                // A found instance replaces the current command, so later Next calls run from that
+                // instance.
+                object loopedCommand = CallMethod(m_CurrentCommand, "Item", m_nCurrentCommandIndex);  //Get the next instance
                 Console.WriteLine("Attempting to get looped instance" + m_nCurrentCommandIndex.ToString());
                 // A null instance ends the inner loop early and falls through to the next real
                 // command.
-                if (m_CurrentCommand != null)
+                if (loopedCommand != null)
                 {
+                    m_CurrentCommand = loopedCommand;
                     return true;
                 }
             }
@@ -233,17 +234,15 @@ namespace DataPageStats
             m_isFirstCommand = false;
             //Get the initial TraceF
             m_CurrentCommand = CallMethod(m_Commands, "Item", 1);
-            //Set the insertion point (for runtime)
-            InsertionPointAfter(m_CurrentCommand);
-            //Get The Command Count for the initial traceF
-            m_nCommandCount = (int)GetProperty(m_CurrentCommand, "Count");
-            //Set our iterators and checks
-            m_nCurrentCommandIndex = 1;
             //Return if Valid
             if (m_CurrentCommand != null)
             {
-                // The count is read before this null check, so a missing first command throws
-                // there instead of returning false.
+                //Set the insertion point (for runtime)
+                InsertionPointAfter(m_CurrentCommand);
+                //Get The Command Count for the initial traceF
+                m_nCommandCount = (int)GetProperty(m_CurrentCommand, "Count");
+                //Set our iterators and checks
+                m_nCurrentCommandIndex = 1;
                 Console.WriteLine("Successfully obtained first command");
                 return true;
             }
@@ -338,6 +337,10 @@ namespace DataPageStats
                 // ahead.
                 Console.WriteLine("Cad to xaml failed!");
                 return;
+            }
+            finally
+            {
+                _p.Close();
             }
         }
     }

@@ -30,13 +30,13 @@ namespace DataPageStats
         /// </summary>
         public void TransferStatistics()
         {
-            // The file is created before connecting, so a failed connection still leaves a started
-            // file on disk.
+            // The file is created before connecting, so a failed connection still leaves a file
+            // on disk; it is ended and closed before returning.
             InitFile();
             bool bConnectionsEstablished = SetupPrimaryAutomationConnections();
             if (bConnectionsEstablished == false)  //If check failed, error out!
             {
-                // Returning here never calls EndFile, so the file started above is left unclosed.
+                DatabaseFile.EndFile();
                 return;
             }
 
