@@ -155,9 +155,11 @@ namespace InstallerHelper
 				SQLExpressPath = open.FileName;
 			}
 
-			System.Diagnostics.Process sqlExpressInstall = System.Diagnostics.Process.Start(SQLExpressPath);
-			// The check after this must run only once the installer has finished.
-			sqlExpressInstall.WaitForExit();
+			using (System.Diagnostics.Process sqlExpressInstall = System.Diagnostics.Process.Start(SQLExpressPath))
+			{
+				// The check after this must run only once the installer has finished.
+				sqlExpressInstall.WaitForExit();
+			}
 
 			return DBHandler.DPDatabaseOption.SQLExpressIsInstalled();
 		}
