@@ -6,13 +6,13 @@ using System.Runtime.InteropServices;
 [StructLayout(LayoutKind.Sequential, Size = 96)]
 internal struct CTransform
 {
-	public static unsafe void gj(CTransform* a, CTransform* b)
+	public static unsafe void Copy(CTransform* target, CTransform* source)
 	{
-		Module1.ff(a, b);
+		TransformCells.Copy(target, source);
 	}
 
-	public static unsafe void gk(CTransform* a)
+	public static unsafe void SetIdentity(CTransform* transform)
 	{
-		Module1.fg(a);
+		TransformCells.SetIdentity(transform);
 	}
 }

@@ -16,7 +16,7 @@ namespace CLRClassesLib
         public unsafe XTransform()
         {
             FTransform = (CTransform*)Marshal.AllocHGlobal(sizeof(CTransform));
-            CTransform.gk(FTransform);
+            CTransform.SetIdentity(FTransform);
         }
 
         /// <summary>
@@ -26,9 +26,8 @@ namespace CLRClassesLib
         [return: MarshalAs(UnmanagedType.U1)]
         public unsafe bool initialize( Int32 i, Int32 j, Double value)
         {
-            *(Double*)((IntPtr)(void*)FTransform + i * 24 + j * 8) = value;
-            bool flag = true;
-            return flag;
+            *(Double*)((IntPtr)FTransform + i * 24 + j * 8) = value;
+            return true;
         }
 
         

@@ -2,14 +2,14 @@
 /// Cell helpers for CTransform: row 0 is the offset, rows 1 to 3 the primary, secondary and
 /// tertiary axes, three doubles each.
 /// </summary>
-internal static class Module1
+internal static class TransformCells
 {
 	/// <summary>
 	/// Sets the offset to zero and the three axes to the unit axes X, Y and Z.
 	/// </summary>
-	public static unsafe void fg(CTransform* a)
+	public static unsafe void SetIdentity(CTransform* transform)
 	{
-		double* cells = (double*)a;
+		double* cells = (double*)transform;
 		for (int i = 0; i < 12; i++)
 		{
 			cells[i] = 0.0;
@@ -18,10 +18,10 @@ internal static class Module1
 	}
 
 	/// <summary>
-	/// Copies all 96 bytes of b into a.
+	/// Copies all 96 bytes of source into target.
 	/// </summary>
-	public static unsafe void ff(CTransform* a, CTransform* b)
+	public static unsafe void Copy(CTransform* target, CTransform* source)
 	{
-		*a = *b;
+		*target = *source;
 	}
 }
