@@ -461,13 +461,9 @@ namespace Net.DalbeTor.SOLLETIX.Datapage.HelperLib
 
         public static object CloneObject(object sourceObj)
         {
-            xamlserial mSerial = new xamlserial();
-            
             XElement objXml = xamlserial.SaveObjToXml(sourceObj);
             DPSerializer.NamespaceDistribute(objXml);
-            object cloneObj = xamlserial.LoadObjFromXml(objXml);
-
-            return cloneObj;
+            return xamlserial.LoadObjFromXml(objXml);
         }
 
         public void SaveStrToFile(string xamlFilename, string str)
@@ -544,7 +540,7 @@ namespace Net.DalbeTor.SOLLETIX.Datapage.HelperLib
                 }
                 else //For backward compatibility
                 {
-                    str = ((XElement)sourceXml).ToString();
+                    str = sourceXml.ToString();
                     element = (FrameworkElement)System.Windows.Markup.XamlReader.Load(XmlReader.Create(new StringReader(str)));
                 }
 
@@ -615,7 +611,7 @@ namespace Net.DalbeTor.SOLLETIX.Datapage.HelperLib
                 Canvas PageElement = element as Canvas;
                 if (PageElement != null)
                 {
-                    SetUpPage(fixedPage, (Canvas)PageElement);
+                    SetUpPage(fixedPage, PageElement);
                     pageContent.BeginInit();
                     ((IAddChild)pageContent).AddChild(fixedPage);
                     pageContent.EndInit();

@@ -322,13 +322,10 @@ namespace Net.DalbeTor.SOLLETIX.Datapage.HelperLib
         {
             if (strm != null)
             {
-                ImageSource _clipArtSource;
                 ImageSourceConverter c = new ImageSourceConverter();
                 // ImageSourceConverter decodes the stream into a bitmap. A stream that is not an
                 // image makes this throw rather than return null.
-                _clipArtSource = (ImageSource)c.ConvertFrom(strm);
-
-                return _clipArtSource;
+                return (ImageSource)c.ConvertFrom(strm);
             }
 
             return null;
@@ -767,9 +764,7 @@ namespace Net.DalbeTor.SOLLETIX.Datapage.HelperLib
             {
                 // This is the folder of this library's assembly, not necessarily the process
                 // working directory or the exe folder.
-                Assembly _Assembly = Assembly.GetExecutingAssembly();
-                string strCurPath = Path.GetDirectoryName(_Assembly.Location);
-                return strCurPath;
+                return Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location);
             }
         }
 

@@ -43,10 +43,9 @@ namespace Net.DalbeTor.SOLLETIX.Datapage
         {
             _param = param;
 
-            List<List<string>> tempList = null;
             // A null body, such as from an empty variable list or the ISIR report, skips both the
             // header and the save, so no file is written.
-            tempList = FillBody(param);
+            List<List<string>> tempList = FillBody(param);
 
             if (tempList != null)
             {

@@ -117,7 +117,7 @@ namespace Net.DalbeTor.SOLLETIX.Datapage
                                               missing, missing, missing, missing,
                                               missing, missing, missing, missing,
                                               missing, missing, missing);
-                RSsheet = (Worksheet)RSbook.Sheets.get_Item((object)1);
+                RSsheet = (Worksheet)RSbook.Sheets.get_Item(1);
                 RSsheet.Name = sheetPrefixName + " _ " + "1";
 
                 // Each pass copies sheet j after itself and renames the copy now at index j + 1, so
@@ -147,7 +147,7 @@ namespace Net.DalbeTor.SOLLETIX.Datapage
         /// <param name="cellValue"></param>
         public void WriteCell(Int32 sheetIndex, Int32 rowIndex, Int32 columnIndex, String cellValue)
         {
-            Worksheet sheet = (Worksheet)RSbook.Worksheets.get_Item((object)sheetIndex);
+            Worksheet sheet = (Worksheet)RSbook.Worksheets.get_Item(sheetIndex);
             sheet.Cells[rowIndex, columnIndex] = cellValue;
         }
 
@@ -234,7 +234,7 @@ namespace Net.DalbeTor.SOLLETIX.Datapage
                                           missing, missing, true, missing,
                                           missing, missing, false, missing,
                                           missing, missing, missing);
-            RSsheet = (Worksheet)RSbook.Sheets.get_Item((object)1);
+            RSsheet = (Worksheet)RSbook.Sheets.get_Item(1);
             RSsheet.Activate();
             int m = 1;
             int k = 1;

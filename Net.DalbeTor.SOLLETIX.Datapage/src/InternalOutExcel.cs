@@ -36,13 +36,10 @@ namespace Net.DalbeTor.SOLLETIX.Datapage
 
             ReportToExcelParam param = new ReportToExcelParam();
             param.FileName = outFile;
-            List<Variable> allFactorList = null;
             // GetVariables fills TraceNames, so any names left from before must be cleared first
             // or columns would repeat.
             param.TraceNames.Clear();
-            allFactorList = XMLParser.GetVariables(inXmlFile, param.TraceNames);
-
-            param.VariableList = allFactorList;
+            param.VariableList = XMLParser.GetVariables(inXmlFile, param.TraceNames);
             param.TextReportOpt = TextReportOption;
             param.Type = type;
             param.ExcelType = exceltype;

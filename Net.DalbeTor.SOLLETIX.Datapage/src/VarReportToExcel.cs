@@ -37,13 +37,13 @@ namespace Net.DalbeTor.SOLLETIX.Datapage
                     tempList[5 + i].Add(param.VariableList[i].Feature_Variable_Name);
 
                     string val;
-                    val = ((double)(param.VariableList[i].LSL)).ToString("f" + param.DecimalNum.ToString());
+                    val = param.VariableList[i].LSL.ToString("f" + param.DecimalNum.ToString());
                     tempList[5 + i].Add(val);
 
-                    val = ((double)(param.VariableList[i].USL)).ToString("f" + param.DecimalNum.ToString());
+                    val = param.VariableList[i].USL.ToString("f" + param.DecimalNum.ToString());
                     tempList[5 + i].Add(val);
 
-                    val = ((double)(param.VariableList[i].Nominal)).ToString("f" + param.DecimalNum.ToString());
+                    val = param.VariableList[i].Nominal.ToString("f" + param.DecimalNum.ToString());
                     tempList[5 + i].Add(val);
                 }
 

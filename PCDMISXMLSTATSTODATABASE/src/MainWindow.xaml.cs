@@ -64,8 +64,8 @@ namespace PCDMISXMLSTATSTODATABASE
         {
             _notifyIcon.BalloonTipIcon = ToolTipIcon.Info;
             _notifyIcon.BalloonTipTitle = this.Title;
-            string autoCheckOff = DPApplication.GetAppResource("strBalloonTipOff").ToString();
-            string autoCheckOn = DPApplication.GetAppResource("strBalloonTipOn").ToString();
+            string autoCheckOff = DPApplication.GetAppResource("strBalloonTipOff");
+            string autoCheckOn = DPApplication.GetAppResource("strBalloonTipOn");
             if (GlobalSettings.Current.AutoCheck)
             {
                 _notifyIcon.BalloonTipText = autoCheckOn;
@@ -191,8 +191,8 @@ namespace PCDMISXMLSTATSTODATABASE
             }
             else
             {
-                string textContent = DPApplication.GetAppResource("strCheck").ToString();
-                string caption = DPApplication.GetAppResource("strSuccessful").ToString();
+                string textContent = DPApplication.GetAppResource("strCheck");
+                string caption = DPApplication.GetAppResource("strSuccessful");
                 System.Windows.MessageBox.Show(textContent, caption, System.Windows.MessageBoxButton.OK);
             }
         }

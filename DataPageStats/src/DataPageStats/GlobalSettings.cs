@@ -161,9 +161,7 @@ namespace DataPageStats
             get
             {
                 // Uses the assembly's location, not the process working directory.
-                var asm = Assembly.GetExecutingAssembly();
-                var directory = Path.GetDirectoryName(asm.Location);
-                return directory;
+                return Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location);
             }
         }
 
