@@ -70,10 +70,10 @@ namespace InstallerHelper
 							// rechecks at the loop head.
 							if (!TryInstallSQLExpress() || !DBHandler.DPDatabaseOption.SQLExpressIsInstalled())
 							{
-								const string button_caption_msg = "Failed to install SQLExpress.";
-								const string button_caption_cap = "Install SQLExpress Failed";
+								const string failedMsg = "Failed to install SQLExpress.";
+								const string failedCap = "Install SQLExpress Failed";
 						
-								DialogResult retVal = MessageBox.Show(button_caption_msg, button_caption_cap, MessageBoxButtons.AbortRetryIgnore, MessageBoxIcon.Error);
+								DialogResult retVal = MessageBox.Show(failedMsg, failedCap, MessageBoxButtons.AbortRetryIgnore, MessageBoxIcon.Error);
 								// Ignore leaves the loop but still reaches the TCP step below,
 								// which acts only if the engine is present. Abort returns and
 								// skips that step.

@@ -33,8 +33,8 @@ namespace Net.DalbeTor.SOLLETIX.Datapage.HelperLib
         /// </summary>
         private static void OnDialogTitleChanged(DependencyObject o, DependencyPropertyChangedEventArgs e)
         {
-            BaseDialog dig = (BaseDialog)o;
-            dig.txtTitle.Content = e.NewValue;
+            BaseDialog dialog = (BaseDialog)o;
+            dialog.txtTitle.Content = e.NewValue;
         }
 
         public object DialogTitle 

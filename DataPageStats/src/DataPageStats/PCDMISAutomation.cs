@@ -21,7 +21,7 @@ namespace DataPageStats
         object m_Part;
         object m_Commands;
         object m_CurrentCommand;
-        Process _p;
+        Process _process;
         int _retCode;
         //Bool Indicating the PCDMIS has just been connected to.
         bool m_isFirstCommand = true;
@@ -316,20 +316,20 @@ namespace DataPageStats
         {
             // Only the latest process and exit code are kept; each launch overwrites the previous
             // ones.
-            _p = new Process();
-            _p.StartInfo.FileName = shellexe;
+            _process = new Process();
+            _process.StartInfo.FileName = shellexe;
             if (args != null)
             {
-                _p.StartInfo.Arguments = args;
+                _process.StartInfo.Arguments = args;
             }
-            _p.StartInfo.CreateNoWindow = true;
+            _process.StartInfo.CreateNoWindow = true;
 
             try
             {
-                _p.Start();
+                _process.Start();
                 // Waiting with no timeout means a hung converter stalls the whole export.
-                _p.WaitForExit();
-                _retCode = _p.ExitCode;
+                _process.WaitForExit();
+                _retCode = _process.ExitCode;
             }
             catch (Exception)
             {
@@ -340,7 +340,7 @@ namespace DataPageStats
             }
             finally
             {
-                _p.Close();
+                _process.Close();
             }
         }
     }
