@@ -14,6 +14,11 @@ public class DataPageStatsTests
         return (string)element.Attribute(name);
     }
 
+    static string Code(CommandTypes type)
+    {
+        return ((int)type).ToString();
+    }
+
     [Fact]
     public void ExportWritesPartAlignmentsFeaturesDimensionsAndTraceFields()
     {
@@ -47,15 +52,15 @@ public class DataPageStatsTests
         Assert.All(located, d => Assert.Equal("CIR1", Attr(d, "FeatureID")));
 
         XElement truePosition = Exported.Value.Elements("DimensionCmd").Single(d => Attr(d, "DimensionID") == "TP1");
-        Assert.Equal("1206", Attr(truePosition, "Type"));
+        Assert.Equal(Code(CommandTypes.DIMENSION_TRUE_DF_LOCATION), Attr(truePosition, "Type"));
         Assert.Equal("CIR1", Attr(truePosition, "FeatureID"));
-        Assert.DoesNotContain(Exported.Value.Elements("DimensionCmd"), d => Attr(d, "Type") == "1000" || Attr(d, "Type") == "1200");
+        Assert.DoesNotContain(Exported.Value.Elements("DimensionCmd"), d => Attr(d, "Type") == Code(CommandTypes.DIMENSION_START_LOCATION) || Attr(d, "Type") == Code(CommandTypes.DIMENSION_TRUE_START_POSITION));
     }
 
     [Fact]
     public void FeatureControlFrameRowsDecodeNamesAndCountDuplicates()
     {
-        var rows = Exported.Value.Elements("DimensionCmd").Where(d => Attr(d, "Type") == "184").ToList();
+        var rows = Exported.Value.Elements("DimensionCmd").Where(d => Attr(d, "Type") == Code(CommandTypes.FEATURE_CONTROL_FRAME)).ToList();
         Assert.Equal(new[] { "FCF1", "FCF1", "FCF1", "FCF1(2)" }, rows.Select(d => Attr(d, "DimensionID")));
         // "A:X:CIR1" gives feature and axis, "F:CIR1" the feature with the row's default axis.
         Assert.Equal(new[] { "X", "Y", "D", "X" }, rows.Select(d => Attr(d, "Axis")));
@@ -68,7 +73,7 @@ public class DataPageStatsTests
     [Fact]
     public void LoopedCommandsGetIndexedIds()
     {
-        var looped = Exported.Value.Elements("DimensionCmd").Where(d => Attr(d, "Type") == "1004").ToList();
+        var looped = Exported.Value.Elements("DimensionCmd").Where(d => Attr(d, "Type") == Code(CommandTypes.DIMENSION_Z_LOCATION)).ToList();
         Assert.Equal(new[] { "DIM5[1]", "DIM5[2]", "DIM5[3]" }, looped.Select(d => Attr(d, "DimensionID")));
         Assert.Equal(new[] { "0.002", "0.004", "-0.001" }, looped.Select(d => Attr(d, "Measured")));
     }

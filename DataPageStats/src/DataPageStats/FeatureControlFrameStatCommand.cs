@@ -163,7 +163,7 @@ namespace DataPageStats
             FeatureName = PCDMIS.GetCommandText(m_Command, FeatName, this.m_OneBasedIndex);
 
             // Some rows have no axis data type
-            if ((int)Axis != 0)
+            if (Axis != DataTypes.NONE)
             {
                 AxisLetter = PCDMIS.GetCommandText(m_Command, Axis, this.m_OneBasedIndex);
             }
